@@ -1,0 +1,31 @@
+using UnityEngine;
+
+/// <summary>
+/// Places the target at a random spot when the scene starts.
+/// </summary>
+public class Player4FirstShoot : MonoBehaviour
+{
+    public float x;
+    public float y;
+    public Vector2 pos;
+
+    public GameObject ManagerGame;
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        // The integer overload excludes its max, so x is 660..744 and y is 60..389.
+        x = Random.Range(660, 745);
+        y = Random.Range(60, 390);
+
+        pos = new Vector3(x, y);
+
+        transform.position = pos;
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        
+    }
+}
