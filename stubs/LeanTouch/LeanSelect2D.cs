@@ -1,0 +1,23 @@
+// Stand-in for the Lean Touch asset's LeanSelect2D: selects the GameObject whose 2D collider is under a finger that goes down.
+using UnityEngine;
+
+namespace Lean.Touch
+{
+    public class LeanSelect2D : MonoBehaviour
+    {
+        public LayerMask LayerMask = Physics2D.DefaultRaycastLayers;
+
+        /// <summary>The selected object, or null when the last finger went down on nothing.</summary>
+        public GameObject SelectedGameObject;
+
+        protected virtual void OnEnable() => LeanTouch.OnFingerDown += Select;
+
+        protected virtual void OnDisable() => LeanTouch.OnFingerDown -= Select;
+
+        private void Select(LeanFinger finger)
+        {
+            var collider = Physics2D.OverlapPoint(finger.GetWorldPosition(1.0f), LayerMask);
+            SelectedGameObject = collider != null ? collider.gameObject : null;
+        }
+    }
+}
