@@ -14,6 +14,7 @@ namespace UnityEngine
     {
         internal static readonly List<GameObject> objects = new List<GameObject>();
         internal static readonly HashSet<Object> pendingDestroy = new HashSet<Object>();
+        internal static int frame;
         private static readonly Dictionary<(Type, string), MethodInfo> messages = new Dictionary<(Type, string), MethodInfo>();
 
         /// <summary>What the game asked of the device: "Application.Quit", "Handheld.Vibrate", "Application.OpenURL url", "LoadScene name".</summary>
@@ -55,6 +56,7 @@ namespace UnityEngine
 
         private static void RunFrame(float deltaTime)
         {
+            frame++;
             Time.Advance(deltaTime);
             Input.BeginFrame();
             foreach (var b in Behaviours().Where(b => !b.started))
@@ -66,7 +68,7 @@ namespace UnityEngine
             Physics2D.Step();
             foreach (var b in Behaviours()) if (Runs(b) && b.started) b.Send("Update");
             foreach (var c in Behaviours().SelectMany(b => b.coroutines).ToList())
-                if (!c.done && c.owner.gameObject.live && Time.time >= c.resumeAt) c.Step();
+                if (!c.done && c.owner.gameObject.live && Time.time >= c.resumeAt && frame >= c.resumeFrame) c.Step();
             foreach (var b in Behaviours()) if (Runs(b) && b.started) b.Send("LateUpdate");
             foreach (var o in pendingDestroy.Where(o => o.destroyAt <= Time.time).ToList())
             {

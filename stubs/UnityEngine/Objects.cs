@@ -156,12 +156,14 @@ namespace UnityEngine
         internal IEnumerator routine;
         internal MonoBehaviour owner;
         internal float resumeAt;
+        internal int resumeFrame;
         internal bool done;
 
         internal void Step()
         {
             if (!routine.MoveNext()) { done = true; owner.coroutines.Remove(this); return; }
             resumeAt = routine.Current is WaitForSeconds wait ? Time.time + wait.seconds : Time.time;
+            resumeFrame = EngineHost.frame + 1;
         }
     }
 

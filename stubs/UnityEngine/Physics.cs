@@ -110,10 +110,11 @@ namespace UnityEngine
             touching = now;
         }
 
+        /// <summary>As in the engine, disabled behaviours get the message too.</summary>
         private static void Enter(Collider2D self, Collider2D other)
         {
             foreach (var b in self.gameObject.components.OfType<MonoBehaviour>().ToList())
-                if (b.enabled && b.gameObject.live && !b.destroyed) b.Send("OnTriggerEnter2D", other);
+                if (b.gameObject.live && !b.destroyed) b.Send("OnTriggerEnter2D", other);
         }
     }
 
