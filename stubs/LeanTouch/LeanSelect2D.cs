@@ -7,7 +7,7 @@ namespace Lean.Touch
     {
         public LayerMask LayerMask = Physics2D.DefaultRaycastLayers;
 
-        /// <summary>The selected object, or null when the last finger went down on nothing.</summary>
+        /// <summary>The selected object; null after a lone finger went down on nothing (a finger landing beside it during a pinch keeps it).</summary>
         public GameObject SelectedGameObject;
 
         protected virtual void OnEnable() => LeanTouch.OnFingerDown += Select;
@@ -17,7 +17,7 @@ namespace Lean.Touch
         private void Select(LeanFinger finger)
         {
             var collider = Physics2D.OverlapPoint(finger.GetWorldPosition(1.0f), LayerMask);
-            SelectedGameObject = collider != null ? collider.gameObject : null;
+            if (collider != null || LeanTouch.Fingers.Count == 1) SelectedGameObject = collider != null ? collider.gameObject : null;
         }
     }
 }
