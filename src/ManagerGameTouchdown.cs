@@ -187,7 +187,7 @@ public class ManagerGameTouchdown : MonoBehaviour {
 
 			CopaAzul.GetComponent<Animator> ().SetBool ("EntradaCopaAzul", true);
 
-			SonidoWinner.GetComponent<SonidoWinner> ().enabled = true;
+			SonidoWinner.GetComponent<SonidoWinnerTouchdown> ().enabled = true;
 
 			SonidoFondo.Stop ();
 		}
@@ -211,7 +211,7 @@ public class ManagerGameTouchdown : MonoBehaviour {
 
 			CopaRoja.GetComponent<Animator> ().SetBool ("EntradaCopaRoja", true);
 
-			SonidoWinner.GetComponent<SonidoWinner> ().enabled = true;
+			SonidoWinner.GetComponent<SonidoWinnerTouchdown> ().enabled = true;
 
 			SonidoFondo.Stop ();
 		}

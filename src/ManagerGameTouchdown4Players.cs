@@ -184,7 +184,7 @@ public class ManagerGameTouchdown4Players : MonoBehaviour {
 
 			CopaAzul.GetComponent<Animator> ().SetBool ("EntradaCopaAzul", true);
 
-			SonidoWinner.GetComponent<SonidoWinner> ().enabled = true;
+			SonidoWinner.GetComponent<SonidoWinnerTouchdown> ().enabled = true;
 
 			SonidoFondo.Stop ();
 		}
@@ -208,7 +208,7 @@ public class ManagerGameTouchdown4Players : MonoBehaviour {
 
 			CopaRoja.GetComponent<Animator> ().SetBool ("EntradaCopaRoja", true);
 
-			SonidoWinner.GetComponent<SonidoWinner> ().enabled = true;
+			SonidoWinner.GetComponent<SonidoWinnerTouchdown> ().enabled = true;
 
 			SonidoFondo.Stop ();
 		}

@@ -8,7 +8,7 @@ public class SonidoWinnerTouchdown : MonoBehaviour
         // Use this for initialization
         void Start()
         {
-            // Plays once, when this object first becomes active on the winner screen.
+            // Plays once, when the manager first enables this component on the winner screen.
             SonidoWinner.Play();
 
         }
