@@ -48,7 +48,10 @@ namespace UnityEngine.UI
 
     public class Image : Behaviour
     {
-        public float fillAmount = 1f;
+        private float fill = 1f;
+
+        /// <summary>Kept between 0 and 1, as in the engine.</summary>
+        public float fillAmount { get => fill; set => fill = Mathf.Clamp01(value); }
     }
 
     public class Button : Behaviour
