@@ -27,6 +27,7 @@ public class TapTapTests : SceneTest
     {
         scripts = Scripts[players];
         items.Clear();
+        spawnTimes.Clear();
         var go = new GameObject("Manager") { tag = "ManagerGameTag" };
         go.transform.position = Spawn;
         manager = (MonoBehaviour)go.AddComponent(scripts[0]);
@@ -65,9 +66,11 @@ public class TapTapTests : SceneTest
     int[] Scores() => Colours.Select(c => (int)F("Score" + c)).ToArray();
 
     /// <summary>The panel digit and colour of a shield script ("Player3Amarillo3Players" is 3, "Amarillo").</summary>
-    static (string digit, string colour) Shield(System.Type t) =>
-        t.Name.StartsWith("Player") ? (t.Name.Substring(6, 1), new string(t.Name.Skip(8).TakeWhile(char.IsLower).Prepend(t.Name[7]).ToArray()))
-            : (null, null);
+    static (string digit, string colour) Shield(System.Type t)
+    {
+        var m = System.Text.RegularExpressions.Regex.Match(t.Name, "^Player([0-9])([A-Z][a-z]+)");
+        return m.Success ? (m.Groups[1].Value, m.Groups[2].Value) : (null, null);
+    }
 
     static System.Type Script(Collider2D item) => item.GetComponent<MonoBehaviour>().GetType();
 
@@ -271,7 +274,7 @@ public class TapTapTests : SceneTest
             Assert.Equal(calls, EngineHost.Calls.Count);
 
             Run(30);
-            var tie = "1y" + string.Join("y", scripts.Skip(7).Select(t => Shield(t).digit));
+            var tie = string.Join("y", scripts.Skip(6).Select(t => Shield(t).digit));
             Assert.True(G("PanelWin" + tie).activeSelf);
             Assert.True(G("EscudoWin" + tie).activeSelf);
             Assert.False(G("PanelWinPlayer1").activeSelf);
