@@ -11,7 +11,7 @@ namespace UnityEngine
 
         public static float time => (float)now;
         public static float deltaTime { get; private set; }
-        public static float fixedDeltaTime = 0.02f;
+        internal const float fixedDeltaTime = 0.02f;
         public static float timeScale = 1f;
 
         internal static void Advance(float unscaled)
@@ -30,7 +30,7 @@ namespace UnityEngine
 
     public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
-    public enum KeyCode { None = 0, Escape = 27 }
+    public enum KeyCode { Escape = 27 }
 
     public struct Touch
     {
@@ -80,15 +80,10 @@ namespace UnityEngine
         public static int height { get; private set; }
         public static ScreenOrientation orientation { get; set; }
 
-        public static void SetResolution(int width, int height, bool fullscreen)
-        {
-            Screen.width = width;
-            Screen.height = height;
-        }
-
         internal static void Reset()
         {
-            SetResolution(1920, 1080, true);
+            width = 1920;
+            height = 1080;
             orientation = default;
         }
 

@@ -48,8 +48,6 @@ namespace UnityEngine
         public int layer;
         public override string name { get; set; }
 
-        public GameObject() : this("New Game Object") { }
-
         public GameObject(string name)
         {
             this.name = name;
@@ -60,7 +58,7 @@ namespace UnityEngine
         public Transform transform => (Transform)components[0];
         public GameObject gameObject => this;
         public bool activeSelf => active;
-        public bool activeInHierarchy => active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
+        internal bool activeInHierarchy => active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
         internal bool inScene => !destroyed && !transform.root.gameObject.isPrefab;
         internal bool live => inScene && activeInHierarchy;
 
@@ -143,15 +141,13 @@ namespace UnityEngine
         }
     }
 
-    public class YieldInstruction { }
-
-    public class WaitForSeconds : YieldInstruction
+    public class WaitForSeconds
     {
         internal readonly float seconds;
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
 
-    public class Coroutine : YieldInstruction
+    public class Coroutine
     {
         internal IEnumerator routine;
         internal MonoBehaviour owner;
@@ -182,7 +178,7 @@ namespace UnityEngine
             set => SetParent(value);
         }
 
-        public Transform root => parentTransform == null ? this : parentTransform.root;
+        internal Transform root => parentTransform == null ? this : parentTransform.root;
         public int childCount => children.Count;
         public Transform GetChild(int index) => children[index];
 
@@ -198,24 +194,19 @@ namespace UnityEngine
             set => localRotation = parentTransform == null ? value : Quaternion.Inverse(parentTransform.rotation) * value;
         }
 
-        public Vector3 eulerAngles
-        {
-            get => rotation.eulerAngles;
-            set => rotation = Quaternion.Euler(value);
-        }
+        public Vector3 eulerAngles => rotation.eulerAngles;
 
-        public Vector3 lossyScale => parentTransform == null ? localScale : Vector3.Scale(parentTransform.lossyScale, localScale);
+        internal Vector3 lossyScale => parentTransform == null ? localScale : Vector3.Scale(parentTransform.lossyScale, localScale);
         public Vector3 right => rotation * Vector3.right;
-        public Vector3 up => rotation * Vector3.up;
         public Vector3 forward => rotation * Vector3.forward;
 
-        public Vector3 TransformPoint(Vector3 point)
+        internal Vector3 TransformPoint(Vector3 point)
         {
             var local = localPosition + localRotation * Vector3.Scale(localScale, point);
             return parentTransform == null ? local : parentTransform.TransformPoint(local);
         }
 
-        public Vector3 InverseTransformPoint(Vector3 point)
+        internal Vector3 InverseTransformPoint(Vector3 point)
         {
             var local = parentTransform == null ? point : parentTransform.InverseTransformPoint(point);
             var unrotated = Quaternion.Inverse(localRotation) * (local - localPosition);
