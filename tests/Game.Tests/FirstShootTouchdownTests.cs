@@ -272,11 +272,7 @@ public class FirstShootTouchdownTests : SceneTest
                 (() => m.ClickRestart(), scene), (() => m.ClickSelectGame(), select), (() => m.ClickSelectPlayers(), "SelectPlayersScene"),
                 (() => EngineHost.PressKey(KeyCode.Escape), select) })
             {
-                click();
-                Run(0.95f);
-                Assert.NotEqual(loads, Loaded);
-                Run(0.1f);
-                Assert.Equal(loads, Loaded);
+                AfterFade(click, loads);
                 Assert.True(m.PanelFundido.GetBool("Fundido"));
             }
             m.ClickPlay();

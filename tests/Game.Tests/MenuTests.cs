@@ -8,13 +8,9 @@ public class MenuTests : SceneTest
     {
         var title = Make<ManagerPlayScene>();
         EngineHost.Frame();
-        title.ClickPlay();
+        AfterFade(title.ClickPlay, "SelectPlayersScene");
         Assert.True(title.SonidoClick.isPlaying);
         Assert.True(title.PanelFundido.GetBool("Fundido"));
-        Run(0.95f);
-        Assert.Null(Loaded);
-        Run(0.1f);
-        Assert.Equal("SelectPlayersScene", Loaded);
 
         title.ClickExit();
         EngineHost.PressKey(KeyCode.Escape);
@@ -29,13 +25,7 @@ public class MenuTests : SceneTest
         EngineHost.Frame();
         foreach (var (click, scene) in new (System.Action, string)[] {
             (select.Click2Players, "SelectGame2Players"), (select.Click3Players, "SelectGame3Players"), (select.Click4Players, "SelectGame4Players") })
-        {
-            click();
-            Run(0.95f);
-            Assert.NotEqual(scene, Loaded);
-            Run(0.1f);
-            Assert.Equal(scene, Loaded);
-        }
+            AfterFade(click, scene);
         EngineHost.PressKey(KeyCode.Escape);
         Run(1.05f);
         Assert.Equal("PlayScene", Loaded);
@@ -56,14 +46,7 @@ public class MenuTests : SceneTest
             (three.ClickBack, "SelectPlayersScene"), (four.ClickNinjaDodge, "NinjaDodge4Players"), (four.ClickTankWar, "TankWar4Players"),
             (four.ClickTouchdown, "Touchdown4Players"), (four.ClickTapTap, "TapTap4Players"), (four.ClickFirstShoot, "FirstShoot4Players"),
             (four.ClickBack, "SelectPlayersScene") };
-        foreach (var (click, scene) in picks)
-        {
-            click();
-            Run(0.95f);
-            Assert.NotEqual(scene, Loaded);
-            Run(0.1f);
-            Assert.Equal(scene, Loaded);
-        }
+        foreach (var (click, scene) in picks) AfterFade(click, scene);
 
         foreach (var (click, low, high) in new (System.Action, int, int)[] { (two.ClickRandom, 14, 17), (three.ClickRandom, 11, 12), (four.ClickRandom, 6, 9) })
         {

@@ -39,15 +39,6 @@ public class NinjaTests : SceneTest
         EngineHost.Frame();
     }
 
-    private static void AfterFade(Action click, string scene)
-    {
-        click();
-        Run(0.95f);
-        Assert.NotEqual(scene, Loaded);
-        Run(0.1f);
-        Assert.Equal(scene, Loaded);
-    }
-
     [Theory]
     [InlineData(typeof(ManagerGameNinja2Players), "DeathCollisionPlayer{0}Players2", "InstanAbajo1Players2", "Entrada1Players2", "Gafas2Players", new[] { 1, 4 })]
     [InlineData(typeof(ManagerGameNinja3Players), "DeathCollisionPlayer{0}Players3", "InstanAbajo1Players3", "Entrada1Players3", "Gafas", new[] { 1, 3, 4 })]

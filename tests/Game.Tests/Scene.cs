@@ -49,4 +49,14 @@ public abstract class SceneTest
 
     /// <summary>Runs frames for the given seconds of game time.</summary>
     protected static void Run(float seconds) => EngineHost.Frame(1f / 60f, (int)System.Math.Round(seconds * 60));
+
+    /// <summary>Clicks, then checks that the scene is loaded after the 1 s fade and not before.</summary>
+    protected static void AfterFade(System.Action click, string scene)
+    {
+        click();
+        Run(0.95f);
+        Assert.NotEqual(scene, Loaded);
+        Run(0.1f);
+        Assert.Equal(scene, Loaded);
+    }
 }

@@ -249,12 +249,8 @@ public class TankTests : SceneTest
 
             foreach (var (click, scene) in new[] { ("ClickRestart", $"TankWar{count}Players"), ("ClickSelectGame", $"SelectGame{count}Players"), ("ClickSelectPlayers", "SelectPlayersScene") })
             {
-                Call(manager, click);
+                AfterFade(() => Call(manager, click), scene);
                 Assert.True(Get<Animator>(manager, "PanelFundido").GetBool("Fundido"));
-                Run(0.95f);
-                Assert.NotEqual(scene, Loaded);
-                Run(0.1f);
-                Assert.Equal(scene, Loaded);
             }
             EngineHost.PressKey(KeyCode.Escape);
             Run(1.05f);

@@ -252,12 +252,8 @@ public class TapTapTests : SceneTest
             foreach (var (click, scene) in new[] { ("Restart", $"TapTap{players}Players"), ("SelectGame", $"SelectGame{players}Players"),
                 ("SelectPlayers", "SelectPlayersScene") })
             {
-                Click(click);
+                AfterFade(() => Click(click), scene);
                 Assert.True(((Animator)F("PanelFundido")).GetBool("Fundido"));
-                Run(0.95f);
-                Assert.NotEqual(scene, Loaded);
-                Run(0.1f);
-                Assert.Equal(scene, Loaded);
             }
 
             foreach (var c in Colours) Click(c);
