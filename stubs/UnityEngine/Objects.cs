@@ -46,7 +46,6 @@ namespace UnityEngine
 
         public string tag = "Untagged";
         public int layer;
-        public override string name { get; set; }
 
         public GameObject(string name)
         {
