@@ -140,6 +140,8 @@ public class ManagerGameFirstShoot : MonoBehaviour
             StartCoroutine("MuerteSheriff");
             CartelWinnerRojo();
             SonidoDisparoMuerte.GetComponent<SonidoWinner>().enabled = true;
+            // The round is decided: Update stops, so the shots, deaths and sounds start only once.
+            enabled = false;
         }
         // The blue branch makes the outlaw die and shows the blue winner panel.
         if (ContadorAzul == 2)
@@ -151,6 +153,8 @@ public class ManagerGameFirstShoot : MonoBehaviour
             StartCoroutine("MuerteForajido");
             CartelWinnerAzul();
             SonidoDisparoMuerte.GetComponent<SonidoWinner>().enabled = true;
+            // The round is decided: Update stops, so the shots, deaths and sounds start only once.
+            enabled = false;
         }
     }
 

@@ -119,6 +119,8 @@ public class ManagerGameFirstShoot2Players : MonoBehaviour
             StartCoroutine("MuerteSheriff");
             CartelWinnerRojo();
             SonidoDisparoMuerte.GetComponent<SonidoWinner>().enabled = true;
+            // The round is decided: Update stops, so the shots, deaths and sounds start only once.
+            enabled = false;
         }
         if (ContadorAzul == 1)
         {
@@ -129,6 +131,8 @@ public class ManagerGameFirstShoot2Players : MonoBehaviour
             StartCoroutine("MuerteForajido");
             CartelWinnerAzul();
             SonidoDisparoMuerte.GetComponent<SonidoWinner>().enabled = true;
+            // The round is decided: Update stops, so the shots, deaths and sounds start only once.
+            enabled = false;
         }
     }
 

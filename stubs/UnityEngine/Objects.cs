@@ -76,6 +76,8 @@ namespace UnityEngine
 
         public void SetActive(bool value)
         {
+            // As in the engine, a destroyed GameObject throws when it is still used.
+            if (destroyed) throw new MissingReferenceException($"The GameObject '{name}' has been destroyed but you are still trying to access it.");
             if (value == active) return;
             var wasLive = live;
             active = value;
@@ -138,6 +140,11 @@ namespace UnityEngine
             try { method?.Invoke(this, args); }
             catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); }
         }
+    }
+
+    public class MissingReferenceException : Exception
+    {
+        public MissingReferenceException(string message) : base(message) { }
     }
 
     public class WaitForSeconds

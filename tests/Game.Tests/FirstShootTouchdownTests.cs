@@ -136,6 +136,9 @@ public class FirstShootTouchdownTests : SceneTest
         Run(0.1f);
         Assert.True(m.WastedRojo.activeSelf);
         Assert.False(m.WastedAzul.activeSelf);
+        // The win ran once: no later bang reaches the destroyed BangForajido, and Restart still works.
+        Run(1f);
+        AfterFade(() => m.ClickRestart(), "FirstShoot2Players");
     }
 
     [Fact]
@@ -166,6 +169,8 @@ public class FirstShootTouchdownTests : SceneTest
         Assert.True(m.WastedAzul.activeSelf);
         Assert.True(Sounding(m.SonidoGanador));
         Assert.False(Sounding(m.SonidoFondo));
+        // The win ran once: no later bang reaches the destroyed BangSheriff.
+        Assert.True(m.BangSheriff == null && m.BangForajido.activeSelf);
     }
 
     [Fact]
