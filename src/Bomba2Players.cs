@@ -45,8 +45,6 @@ public class Bomba2Players : MonoBehaviour {
 		}
 
 			
-		// If two touches begin on the bomb in one frame PulsarBomba runs twice, because Destroy
-		// only takes effect at the end of the frame.
 		if (Input.touchCount > 1)
 		{
 			Vector3 wp =Camera.main.ScreenToWorldPoint(Input.GetTouch(1).position);
@@ -161,6 +159,8 @@ public class Bomba2Players : MonoBehaviour {
 		ManagerGame.GetComponent<ManagerTapTap2Players>().ScoreAzul =ManagerGame.GetComponent<ManagerTapTap2Players>().ScoreAzul - Random.Range(1,10); //Contador de score.
 		ManagerGame.GetComponent<ManagerTapTap2Players>().ScoreRojo =ManagerGame.GetComponent<ManagerTapTap2Players>().ScoreRojo - Random.Range(1,10); //Contador de score.
 		Instantiate(ExplosionBomba, transform.position ,Quaternion.identity); //Instancio en la explosion en el prefab enemigo.
+		// Off at once, as Destroy waits for the end of the frame: a second touch beginning in this frame misses it.
+		GetComponent<BoxCollider2D>().enabled = false;
 		Destroy(this.gameObject); //Destruyo el prefab.
 		
 	}//Cierre de void PulsarBomba.

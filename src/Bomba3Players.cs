@@ -148,8 +148,8 @@ public class Bomba3Players : MonoBehaviour
         ManagerGame.GetComponent<ManagerTapTap3Players>().ScoreAmarillo = ManagerGame.GetComponent<ManagerTapTap3Players>().ScoreAmarillo - Random.Range(1, 10);
         ManagerGame.GetComponent<ManagerTapTap3Players>().ScoreRojo = ManagerGame.GetComponent<ManagerTapTap3Players>().ScoreRojo - Random.Range(1, 10);
         Instantiate(ExplosionBomba, transform.position, Quaternion.identity);
-        // If two touches begin on the bomb in the same frame, the penalty can be applied twice,
-        // because Destroy only takes effect at the end of the frame.
+        // Off at once, as Destroy waits for the end of the frame: a second touch beginning in this frame misses it.
+        GetComponent<BoxCollider2D>().enabled = false;
         Destroy(gameObject);
     }
 }

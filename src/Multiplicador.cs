@@ -178,8 +178,8 @@ public class Multiplicador : MonoBehaviour
         // and that would stop any coroutine running on it.
         ManagerGame.GetComponent<ManagerTapTap4Players>().StartCoroutine("MultiplicadorPuntos");
         Instantiate(ExplosionHumo, transform.position, Quaternion.identity);
-        // Destroying the pick-up right away means a second touch in the same frame can still call
-        // this method again before the object is gone.
+        // Off at once, as Destroy waits for the end of the frame: a second touch beginning in this frame misses it.
+        GetComponent<BoxCollider2D>().enabled = false;
         Destroy(gameObject);
     }
 

@@ -162,6 +162,8 @@ public class Multiplicador2Players : MonoBehaviour {
 		
 
 		Instantiate(ExplosionHumo, transform.position ,Quaternion.identity); //Instancio en la explosion en el prefab enemigo.
+		// Off at once, as Destroy waits for the end of the frame: a second touch beginning in this frame misses it.
+		GetComponent<BoxCollider2D>().enabled = false;
 		Destroy(this.gameObject); //Destruyo el prefab.
 		
 	}

@@ -143,6 +143,8 @@ public class Multiplicador3Players : MonoBehaviour
         ManagerGame.GetComponent<ManagerTapTap3Players>().StartCoroutine("MultiplicadorPuntos");
         Instantiate(ExplosionHumo, transform.position, Quaternion.identity);
 
+        // Off at once, as Destroy waits for the end of the frame: a second touch beginning in this frame misses it.
+        GetComponent<BoxCollider2D>().enabled = false;
         Destroy(gameObject);
     }
 

@@ -38,13 +38,12 @@ public class Player1Script : MonoBehaviour {
 
 		// The checks are not exclusive: with Cuenta at -35, the -0.7 and -0.9 steps both run,
 		// moving 1.6 per tap.
-		if(Win1 == false && Player2.GetComponent<Player2Script>().Win2 == false && ManagerGame.GetComponent<ManagerGameTouchdown>().Cuenta >= -20){
+		if(Win1 == false && Player2.GetComponent<Player2Script>().Win2 == false && ManagerGame.GetComponent<ManagerGameTouchdown>().Cuenta > -20){
 			// Both markers move together so they stay side by side.
 			Player1.transform.Translate (-0.5f, 0, 0);
 			Player2.transform.Translate (-0.5f, 0, 0);
 		}
 
-		// At exactly -20 the first branch matches as well, giving 0.5 plus 0.7, or 1.2.
 		if(Win1 == false && Player2.GetComponent<Player2Script>().Win2 == false && ManagerGame.GetComponent<ManagerGameTouchdown>().Cuenta <= -20){
 			Player1.transform.Translate (-0.7f, 0, 0);
 			Player2.transform.Translate (-0.7f, 0, 0);

@@ -43,9 +43,9 @@ public class Player1Script4Players : MonoBehaviour
     {
 
         // The blocks below are separate ifs, not else-ifs, so their steps add up. Cuenta 0 moves
-        // 0.5, exactly -20 moves 1.2, -25 moves 0.7, -35 moves 1.6, -45 moves 2.7, and -50 or
+        // 0.5, -20 and -25 move 0.7, -35 moves 1.6, -45 moves 2.7, and -50 or
         // below moves 4.0.
-        if (Win1 == false && Player2.GetComponent<Player2Script4Players>().Win2 == false && ManagerGame.GetComponent<ManagerGameTouchdown4Players>().Cuenta >= -20)
+        if (Win1 == false && Player2.GetComponent<Player2Script4Players>().Win2 == false && ManagerGame.GetComponent<ManagerGameTouchdown4Players>().Cuenta > -20)
         {
             // Both pieces move by the same amount so their spacing stays fixed.
             Player1.transform.Translate(-0.5f, 0, 0);

@@ -43,9 +43,9 @@ public class Player2Script : MonoBehaviour
     public void ClickPlayer2()
     {
 
-        // The steps stack because every if is checked. At Cuenta exactly -20 both the first two
-        // fire (1.2); at -50 or below the last four fire (4.0).
-        if (Win2 == false && Player1.GetComponent<Player1Script>().Win1 == false && ManagerGame.GetComponent<ManagerGameTouchdown>().Cuenta >= -20)
+        // The steps stack because every if is checked. At Cuenta -20 or below the 0.5 step gives
+        // way to 0.7; at -50 or below the last four fire (4.0).
+        if (Win2 == false && Player1.GetComponent<Player1Script>().Win1 == false && ManagerGame.GetComponent<ManagerGameTouchdown>().Cuenta > -20)
         {
             // Positive x is player two's direction, mirroring player one's negative steps.
             Player1.transform.Translate(0.5f, 0, 0);

@@ -45,7 +45,7 @@ public class Player2Script4Players : MonoBehaviour
 
         // The steps are cumulative. For example, Cuenta -35 applies 0.7 and 0.9, moving the pieces
         // 1.6.
-        if (Win2 == false && Player1.GetComponent<Player1Script4Players>().Win1 == false && ManagerGame.GetComponent<ManagerGameTouchdown4Players>().Cuenta >= -20)
+        if (Win2 == false && Player1.GetComponent<Player1Script4Players>().Win1 == false && ManagerGame.GetComponent<ManagerGameTouchdown4Players>().Cuenta > -20)
         {
             Player1.transform.Translate(0.5f, 0, 0);
             Player2.transform.Translate(0.5f, 0, 0);

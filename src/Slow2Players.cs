@@ -149,6 +149,8 @@ public class Slow2Players : MonoBehaviour
         // coroutine keeping exactly the name BombaHielo.
         ManagerGame.GetComponent<ManagerTapTap2Players>().StartCoroutine("BombaHielo");
         Instantiate(ExplosionHumo, transform.position, Quaternion.identity);
+        // Off at once, as Destroy waits for the end of the frame: a second touch beginning in this frame misses it.
+        GetComponent<BoxCollider2D>().enabled = false;
         Destroy(gameObject);
     }
 }
