@@ -126,7 +126,7 @@ public class ManagerGameFirstShoot : MonoBehaviour
 
     /// <summary>
     /// Each team has exactly two targets, so 2 is the winning count. It is checked every frame,
-    /// after the countdown logic.
+    /// after the countdown logic, until a team wins.
     /// </summary>
     void CondicionesWin()
     {
