@@ -50,7 +50,7 @@ public class InstanAbajo1Players2 : MonoBehaviour
                     disparo = Time.time + espera;
 
                     Vector2 direction = -spawn.right;
-                    Rigidbody2D balados = Instantiate(bala, spawn.position, spawn.rotation) as Rigidbody2D;
+                    Rigidbody2D balados = Instantiate(bala, spawn.position, spawn.rotation);
                     // A fixed force of 25 pushes it along the spawn's negative x axis.
                     balados.AddForce(direction * 25.0f);
                 }
@@ -66,7 +66,7 @@ public class InstanAbajo1Players2 : MonoBehaviour
                     disparo = Time.time + Random.Range(2f, 5f);
 
                     Vector2 direction = -spawn.right;
-                    Rigidbody2D balados = Instantiate(bala, spawn.position, spawn.rotation) as Rigidbody2D;
+                    Rigidbody2D balados = Instantiate(bala, spawn.position, spawn.rotation);
                     balados.AddForce(direction * 25.0f);
                 }
             }
@@ -80,7 +80,7 @@ public class InstanAbajo1Players2 : MonoBehaviour
                     disparo = Time.time + Random.Range(2f, 3f);
 
                     Vector2 direction = -spawn.right;
-                    Rigidbody2D balados = Instantiate(bala, spawn.position, spawn.rotation) as Rigidbody2D;
+                    Rigidbody2D balados = Instantiate(bala, spawn.position, spawn.rotation);
                     balados.AddForce(direction * 25.0f);
                 }
             }

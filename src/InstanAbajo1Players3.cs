@@ -48,7 +48,7 @@ public class InstanAbajo1Players3 : MonoBehaviour
                     disparo = Time.time + espera;
 
                     Vector2 direction = -spawn.right;
-                    Rigidbody2D balados = Instantiate(bala, spawn.position, spawn.rotation) as Rigidbody2D;
+                    Rigidbody2D balados = Instantiate(bala, spawn.position, spawn.rotation);
                     // Force of 25 along the spawn's negative x axis.
                     balados.AddForce(direction * 25.0f);
                 }
@@ -64,7 +64,7 @@ public class InstanAbajo1Players3 : MonoBehaviour
                     disparo = Time.time + Random.Range(2f, 5f);
 
                     Vector2 direction = -spawn.right;
-                    Rigidbody2D balados = Instantiate(bala, spawn.position, spawn.rotation) as Rigidbody2D;
+                    Rigidbody2D balados = Instantiate(bala, spawn.position, spawn.rotation);
                     balados.AddForce(direction * 25.0f);
                 }
             }
@@ -78,7 +78,7 @@ public class InstanAbajo1Players3 : MonoBehaviour
                     disparo = Time.time + Random.Range(2f, 3f);
 
                     Vector2 direction = -spawn.right;
-                    Rigidbody2D balados = Instantiate(bala, spawn.position, spawn.rotation) as Rigidbody2D;
+                    Rigidbody2D balados = Instantiate(bala, spawn.position, spawn.rotation);
                     balados.AddForce(direction * 25.0f);
                 }
             }

@@ -50,7 +50,7 @@ public class InstanArriba1 : MonoBehaviour {
                         // reached.
                         disparo = Time.time + espera;
                         Vector2 direction = spawn.right * -1;
-                        Rigidbody2D BalaCoyote = Instantiate(bala, spawn.position, spawn.rotation) as Rigidbody2D;
+                        Rigidbody2D BalaCoyote = Instantiate(bala, spawn.position, spawn.rotation);
                         BalaCoyote.AddForce(direction * 25);
                     }
                 }
@@ -61,7 +61,7 @@ public class InstanArriba1 : MonoBehaviour {
                     SonidoShuriken.Play();
                     disparo = Time.time + Random.Range(2f, 5f);
                     Vector2 direction = spawn.right * -1;
-                    Rigidbody2D BalaCoyote = Instantiate(bala, spawn.position, spawn.rotation) as Rigidbody2D;
+                    Rigidbody2D BalaCoyote = Instantiate(bala, spawn.position, spawn.rotation);
                     BalaCoyote.AddForce(direction * 25);
 
 
@@ -74,7 +74,7 @@ public class InstanArriba1 : MonoBehaviour {
                     SonidoShuriken.Play();
                     disparo = Time.time + Random.Range(2f, 3f);
                     Vector2 direction = spawn.right * -1;
-                    Rigidbody2D BalaCoyote = Instantiate(bala, spawn.position, spawn.rotation) as Rigidbody2D;
+                    Rigidbody2D BalaCoyote = Instantiate(bala, spawn.position, spawn.rotation);
                     BalaCoyote.AddForce(direction * 25);
 
 

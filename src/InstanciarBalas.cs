@@ -64,7 +64,7 @@ public class InstanciarBalas : MonoBehaviour
 			// that way.
 			Vector2 direccion = spawn.right * -1; // dirección que tendrá el disparo
 
-			var proyectil = (Rigidbody2D)Instantiate(
+			var proyectil = Instantiate(
 				bala,
 				spawn.position,
 				spawn.rotation
@@ -85,7 +85,7 @@ public class InstanciarBalas : MonoBehaviour
 		{
 			Vector2 direccion = spawn.right * -1; // dirección que tendrá el disparo
 
-			var proyectil = (Rigidbody2D)Instantiate(
+			var proyectil = Instantiate(
 				bala,
 				spawn.position,
 				spawn.rotation
@@ -104,7 +104,7 @@ public class InstanciarBalas : MonoBehaviour
 		{
 			Vector2 direccion = spawn.right * -1; // dirección que tendrá el disparo
 
-			var proyectil = (Rigidbody2D)Instantiate(
+			var proyectil = Instantiate(
 				bala,
 				spawn.position,
 				spawn.rotation
@@ -123,7 +123,7 @@ public class InstanciarBalas : MonoBehaviour
 		{
 			Vector2 direccion = spawn.right * -1; // dirección que tendrá el disparo
 
-			var proyectil = (Rigidbody2D)Instantiate(
+			var proyectil = Instantiate(
 				bala,
 				spawn.position,
 				spawn.rotation

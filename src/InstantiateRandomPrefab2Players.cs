@@ -43,8 +43,7 @@ public class InstantiateRandomPrefab2Players : MonoBehaviour
 			GameObject RandomPrefabs = Prefabs[UnityEngine.Random.Range(0, Prefabs.Count)]; //Hacemos aleatorios los prefabs.
 			
 		
-			GameObject Objeto;
-			Objeto = (GameObject)Instantiate (RandomPrefabs, transform.position, Quaternion.identity); //Instancio los prefabs.
+			Instantiate (RandomPrefabs, transform.position, Quaternion.identity); //Instancio los prefabs.
 		
 		
 		}

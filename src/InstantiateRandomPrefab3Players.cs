@@ -42,7 +42,7 @@ public class InstantiateRandomPrefab3Players : MonoBehaviour
             // Every entry is equally likely because the upper bound is exclusive. An empty Prefabs
             // list makes this indexing throw.
             GameObject Aleatorio = Prefabs[Random.Range(0, Prefabs.Count)];
-            GameObject aleatorio = Instantiate(Aleatorio, transform.position, Quaternion.identity) as GameObject;               
+            Instantiate(Aleatorio, transform.position, Quaternion.identity);
         }
         
     }

@@ -88,7 +88,7 @@ public class Player4 : MonoBehaviour
         PivoteTanqueRojoRetroceso.GetComponent<Animator>().Play("TanqueRojoRetroceso", -1, 0f);
 
         Vector2 dire = spawn.right * -1;
-        Rigidbody2D n = Instantiate(bala, spawn.position, spawn.rotation) as Rigidbody2D;
+        Rigidbody2D n = Instantiate(bala, spawn.position, spawn.rotation);
 
         n.AddForce(dire * 500);
 
