@@ -10,7 +10,7 @@ public class PrefabManager : MonoBehaviour
     public GameObject[] tilePrefabs;
     private Transform playerTransform;
     public int lastPrefabIndex = 0;
-    private float spawnY = -12;
+    private float spawnZ = -12;
     private float tileLength = 25;
     private int amountTilesOnScreen = 5;
     private List<GameObject> activeTiles;
@@ -34,9 +34,9 @@ public class PrefabManager : MonoBehaviour
 
     private void Update()
     {
-        // Example: after Start, spawnY is -12 + 5*25 = 113, so a new tile is spawned once the
+        // Example: after Start, spawnZ is -12 + 5*25 = 113, so a new tile is spawned once the
         // player's z passes 13. Each spawn raises this threshold by 25.
-        if (playerTransform.position.z - safeZone > (spawnY - amountTilesOnScreen * tileLength))
+        if (playerTransform.position.z - safeZone > (spawnZ - amountTilesOnScreen * tileLength))
         {
             SpawnTile();
             DeleteTile();
@@ -52,8 +52,8 @@ public class PrefabManager : MonoBehaviour
             go = Instantiate(tilePrefabs[prefabIndex]);
         go.transform.SetParent(transform);
         // Tiles sit at z = -12, 13, 38, and so on, 25 apart.
-        go.transform.position = Vector3.forward * spawnY;
-        spawnY += tileLength;
+        go.transform.position = Vector3.forward * spawnZ;
+        spawnZ += tileLength;
         activeTiles.Add(go);
     }
 
