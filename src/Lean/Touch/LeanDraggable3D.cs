@@ -74,7 +74,7 @@ namespace Lean.Touch
 			if (finger == draggingFinger)
 			{
 			    // Stop dragging this GameObject
-			    draggingFinger = default(LeanFinger);
+			    draggingFinger = null;
 			}
 		}
 
@@ -83,7 +83,7 @@ namespace Lean.Touch
 		{
 			// Walks up the parent chain, so a collider on any child also counts. It returns false
 			// once the root's null parent is reached.
-			return target != null ? target == transform || IsChildOf(target.parent) : false;
+			return target != null && (target == transform || IsChildOf(target.parent));
 		}
 	}
 }

@@ -94,14 +94,14 @@ namespace Lean.Touch
 			if (finger == draggingFinger)
 			{
 			    // Stop dragging this GameObject
-			    draggingFinger = default(LeanFinger);
+			    draggingFinger = null;
 			}
 		}
 
 		/// <summary>This method checks if the current target, or one of its parents are equal to the targetRoot.</summary>
 		private bool IsChildOf(Transform target)
 		{
-			return target != null ? target == transform || IsChildOf(target.parent) : false;
+			return target != null && (target == transform || IsChildOf(target.parent));
 		}
 	}
 }
